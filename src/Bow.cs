@@ -89,7 +89,7 @@ public class Bow : MonoBehaviour {
 
 		// Release is handled before press. Firing clears m_hasArrow, so a press in the same frame
 		// cannot start a new draw.
-		if(m_hasArrow && Input.GetMouseButtonUp(0))
+		if(m_hasArrow && m_pulled && Input.GetMouseButtonUp(0))
 		{
 			FireArrow();
 			m_pulled = false;

@@ -6,7 +6,7 @@ public class DestroyOnTriggerEnter : MonoBehaviour {
 
 	private void OnTriggerEnter(Collider other) {
 		// Only an object with a CharacterController triggers this. Each target's particle system
-		// is played just before that target is destroyed.
+		// is played, and that target is destroyed once the effect's duration is over.
 		if(other.GetComponent<CharacterController>() != null)
 		{
 			if(m_toDestroy != null)
@@ -19,12 +19,14 @@ public class DestroyOnTriggerEnter : MonoBehaviour {
 					}
 
 					ParticleSystem particle = go.GetComponent<ParticleSystem>();
+					float delay = 0;
 					if(particle != null)
 					{
 						particle.Play();
+						delay = particle.duration;
 					}
 
-					Destroy(go);
+					Destroy(go, delay);
 				}
 			}
 

@@ -12,7 +12,7 @@ public class Floats : MonoBehaviour {
 		m_rigidbody = rigidbody;
 	}
 
-	private void Update() {
+	private void FixedUpdate() {
 		// Acceleration is added only while rising slower than m_maxFloatSpeed, so climb speed
 		// settles near that value.
 		if(m_rigidbody.velocity.y < m_maxFloatSpeed)

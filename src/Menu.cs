@@ -26,10 +26,10 @@ public class Menu : MonoBehaviour {
 	
 	private void OnGUI() {
 		int cols = m_cols + 1;
-		int rows = m_cols + 1;
+		int rows = m_rows + 1;
 
-		int yMargin = cols * margin;
-		int xMargin = rows * margin;
+		int yMargin = rows * margin;
+		int xMargin = cols * margin;
 
 		int totalY = Screen.height - yMargin;
 		int totalX = Screen.width - xMargin;

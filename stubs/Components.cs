@@ -97,6 +97,8 @@ namespace UnityEngine {
 
 		public bool isPlaying { get; private set; }
 
+		public float duration = 5.0f;
+
 		public void Play() {
 			isPlaying = true;
 		}

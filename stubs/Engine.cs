@@ -25,6 +25,7 @@ namespace UnityEngine {
 
 		internal static List<GameObject> s_objects = new List<GameObject>();
 		internal static string s_levelToLoad;
+		internal static Dictionary<GameObject, float> s_toDestroy = new Dictionary<GameObject, float>();
 
 		private static List<Routine> s_routines = new List<Routine>();
 		private static double s_time;
@@ -42,6 +43,7 @@ namespace UnityEngine {
 			s_objects.ForEach(go => go.m_destroyed = true);
 			s_objects.Clear();
 			s_routines.Clear();
+			s_toDestroy.Clear();
 			s_levelToLoad = null;
 			s_time = 0;
 			Time.time = 0;
@@ -100,6 +102,11 @@ namespace UnityEngine {
 				{
 					Resume(routine);
 				}
+			}
+			foreach(GameObject go in s_toDestroy.Where(pair => Time.time >= pair.Value).Select(pair => pair.Key).ToArray())
+			{
+				s_toDestroy.Remove(go);
+				Destroy(go);
 			}
 			Drawn.Clear();
 			Call("OnGUI");

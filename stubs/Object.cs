@@ -31,6 +31,11 @@ namespace UnityEngine {
 			Engine.Destroy((GameObject)obj);
 		}
 
+		// Destroys the object once t seconds have passed.
+		public static void Destroy(Object obj, float t) {
+			Engine.s_toDestroy[(GameObject)obj] = Time.time + t;
+		}
+
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) {
 			GameObject source = (GameObject)original;
 			GameObject copy = new GameObject(source.name + "(Clone)");

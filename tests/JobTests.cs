@@ -197,9 +197,17 @@ public class JobTests {
 		Assert.Equal(new[] { "Draw", "Shoot", "Collect" }, Played());
 
 		arrow = Shoot(10);
+		Input.SetHeld("Mouse0", true);
+		Run(1);
 		Object.FindObjectOfType<ArrowDispenser>().gameObject.SendMessage("OnTriggerEnter", bow.GetComponent<Collider>());
 		Assert.True(bow.m_hasArrow);
 		Assert.True(arrow == null);
+		Assert.Equal("Collect", Played().Last());
+
+		// A release with no draw of its own fires nothing.
+		Input.SetHeld("Mouse0", false);
+		Run(1);
+		Assert.True(bow.m_hasArrow);
 		Assert.Equal("Collect", Played().Last());
 	}
 
@@ -355,8 +363,10 @@ public class JobTests {
 		Run(1);
 		Assert.True(bridge.activeSelf);
 		Assert.True(reward.activeSelf);
+		Assert.True(splinters != null && splinters.isPlaying);
+
+		Run((int)(splinters.duration / k_step));
 		Assert.True(crate == null);
-		Assert.True(splinters.isPlaying);
 		Assert.True(smoke.isPlaying);
 		Assert.True(door.GetBool("Running"));
 	}
