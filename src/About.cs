@@ -12,7 +12,7 @@ public class About : MonoBehaviour {
 	private void Awake() {
 		// Font sizes are authored for a 1080-pixel-tall screen. At 720 pixels the ratio is 0.667,
 		// so size 30 becomes 20.
-		m_ratio = (float)Screen.height / 1080f;
+		m_ratio = Screen.height / 1080f;
 		m_textStyle.fontSize = (int)(m_textStyle.fontSize * m_ratio);
 		m_buttonStyle.fontSize = (int)(m_buttonStyle.fontSize * m_ratio);
 	}

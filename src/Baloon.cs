@@ -23,8 +23,7 @@ public class Baloon : MonoBehaviour {
 	private void OnDestroy() {
 		Sounds.Play(Sounds.Sound.Pop);
 
-		Level level = Level.Instance;
-		level.ScoreBaloon(this);
+		Level.Instance.ScoreBaloon(this);
 
 		foreach(GameObject go in m_enableOnDestroy)
 		{

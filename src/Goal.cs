@@ -22,8 +22,7 @@ public class Goal : MonoBehaviour {
 				Sounds.Play(Sounds.Sound.Victory);
 				yield return new WaitForSeconds(2.0f);
 
-				Level level = Level.Instance;
-				level.Finish();
+				Level.Instance.Finish();
 			}
 		}
 	} 

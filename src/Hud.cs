@@ -8,7 +8,7 @@ public class Hud : MonoBehaviour {
 
 	private void Awake() {
 		// Same 1080-pixel baseline as the menus. The second label's offset is scaled to match.
-		m_ratio = (float)Screen.height / 1080f;
+		m_ratio = Screen.height / 1080f;
 		m_style.fontSize = (int)(m_style.fontSize * m_ratio);
 	}
 

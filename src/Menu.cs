@@ -13,7 +13,7 @@ public class Menu : MonoBehaviour {
 	private float m_ratio;
 
 	private void Awake() {
-		m_ratio = (float)Screen.height / 1080f;
+		m_ratio = Screen.height / 1080f;
 		m_style.fontSize = (int)(m_style.fontSize * m_ratio);
 		// The margin is scaled once here; OnGUI uses it every frame.
 		margin = (int)(margin * m_ratio);
