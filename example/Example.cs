@@ -1,5 +1,5 @@
-// The start: does the engine's part. Builds each scene in code when it is loaded, then plays one
-// session through the stand-in engine and prints what the screens draw and the sounds play.
+// Does the engine's part: builds each scene in code when it is loaded, then plays one session
+// through the stand-in engine and prints what the screens draw and the sounds play.
 using System;
 using UnityEngine;
 using Object = UnityEngine.Object;

@@ -8,13 +8,13 @@ using Object = UnityEngine.Object;
 // The stand-in engine is static state.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// One test a job of ../shared/JOBS.md, through the example's scenes and the stand-in's frame step,
-// then the rules that the jobs rest on.
-public class JobTests {
+// One test for each thing the game does, through the example's scenes and the stand-in's frame
+// step, then the rules that they rest on.
+public class GameTests {
 
 	private const float k_step = 0.02f;
 
-	public JobTests() {
+	public GameTests() {
 		Engine.Reset();
 		Engine.BuildScene = Example.BuildScene;
 		typeof(HighScores).GetField("s_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, Activator.CreateInstance(typeof(HighScores), true));
